@@ -256,10 +256,10 @@ public class UIManager : MonoBehaviour
 	
 	public void OnLevelSelect()
 	{
-		GameObject.Find("Canvas").gameObject.SetActive(false);
 		// Child 1 of a level button counts as its lock marker, and an active child blocks loading.
 		if (!UIButton.current.transform.GetChild(1).gameObject.activeSelf)
 		{
+			GameObject.Find("Canvas").gameObject.SetActive(false);
 			AdsManager.HideBanner();
 			currentLevelName = UIButton.current.name;
 			// Button names are expected as "Level" followed by the number, so Substring(5) leaves
