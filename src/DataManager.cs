@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Static store for level progress in PlayerPrefs. Each level's record is under "Lvl1" to "Lvl30",
@@ -26,6 +27,7 @@ public class DataManager
 			for(count = 1; count <= currentLevel - 1; count++)
 			{
 				string jsonEncodedString = PlayerPrefs.GetString("Lvl" + count);
+				ds = JsonMapper.ToObject<DataStore>(jsonEncodedString);
 
 				UIManager.instance.Levels[count - 1].GetComponent<LevelEditor>().levelLock.SetActive(false);
 
@@ -38,8 +40,8 @@ public class DataManager
 				
 			}
 
-			// This only runs below 30, so at most Levels[28] is touched here.
-			if(currentLevel < 30)
+			// This runs up to 30, so at most Levels[29], the last button, is touched here.
+			if(currentLevel <= 30)
 			{
 
 				UIManager.instance.Levels[count - 1].GetComponent<LevelEditor>().levelLock.SetActive(false);
@@ -48,6 +50,7 @@ public class DataManager
 		else
 		{
 			ds = new DataStore (1, false, false, 0);
+			data = JsonMapper.ToJson(ds);
 			PlayerPrefs.SetString("Lvl1", data);
 			UIManager.instance.Levels[0].GetComponent<LevelEditor>().levelLock.SetActive(false);
 
@@ -55,6 +58,7 @@ public class DataManager
 			for(int i = 2; i <= 30; i++)
 			{
 				ds = new DataStore(i, true, false, 0);
+				data = JsonMapper.ToJson(ds);
 				PlayerPrefs.SetString("Lvl" + i,data);
 			}
 		}
@@ -72,13 +76,15 @@ public class DataManager
 		string incompleteLevelName = currentLevelName.Substring(5);
 		currentLevelName = "Lvl" + incompleteLevelName;
 		string jsonEncodedString = PlayerPrefs.GetString(currentLevelName);
+		ds = JsonMapper.ToObject<DataStore>(jsonEncodedString);
 
 
-		// Which branch runs depends on the record currently held in ds.
+		// Which branch runs depends on the played level's record, just read into ds.
 		if(!ds.isLevelCompleted)
 		{
 			PlayerPrefs.SetInt("LevelCompleted", currentLevel);
 			ds = new DataStore (currentLevel, false, true, starsCollected);
+			data = JsonMapper.ToJson(ds);
 			PlayerPrefs.SetString("Lvl" + currentLevel,data);
 			Debug.Log("Level complete : " + currentLevel);
 			AdsManager.Show_Heyzap_Unity_Admob ();
@@ -212,6 +218,7 @@ public class DataManager
 			// number is returned.
 			currentLevel++;
 			ds = new DataStore (currentLevel, false, false, 0);
+			data = JsonMapper.ToJson(ds);
 			PlayerPrefs.SetString("Lvl" + currentLevel, data);
 		}
 		else if(ds.star < starsCollected)
@@ -219,6 +226,7 @@ public class DataManager
 			// For a completed level, the record changes only when more stars are won. Equal or
 			// fewer stars leave it unchanged.
 			ds = new DataStore (int.Parse(incompleteLevelName), false, true, starsCollected);
+			data = JsonMapper.ToJson(ds);
 			PlayerPrefs.SetString("Lvl" + int.Parse(incompleteLevelName), data);
 
 
