@@ -162,20 +162,20 @@ public static class Program
 	static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component => Obj(name, parent, active: active).AddComponent<T>();
 
 	/// <summary>A button wired as a scene wires it: a click runs target's method.</summary>
-	static GameObject Button(string name, GameObject parent, MonoBehaviour target, string method, float x = 0, float y = 0)
+	static GameObject Button(string name, GameObject parent, MonoBehaviour target, string method, float x = 0)
 	{
-		UIButton b = Obj(name, parent, x, y).AddComponent<UIButton>();
+		UIButton b = Obj(name, parent, x).AddComponent<UIButton>();
 		b.onClickTarget = target;
 		b.onClickMethod = method;
 		return b.gameObject;
 	}
 
-	/// <summary>A tween from from to where g stands, playing at once (sliding in) or waiting to be played.</summary>
-	static Transform Slide(GameObject g, Vector3 from, bool playing)
+	/// <summary>A tween of g's position, playing at once (sliding in) or waiting to be played.</summary>
+	static Transform Slide(GameObject g, Vector3 from, Vector3 to, bool playing)
 	{
 		TweenPosition t = g.AddComponent<TweenPosition>();
 		t.from = from;
-		t.to = g.transform.localPosition;
+		t.to = to;
 		t.enabled = playing;
 		return g.transform;
 	}
@@ -204,12 +204,11 @@ public static class Program
 		GameObject main = m.mainPanel.gameObject;
 
 		m.homePanel = Panel("HomePanel", main);
-		m.homePanel.transform.localPosition = new Vector3(-2000, 0, 0);
-		Slide(m.homePanel.gameObject, Vector3.zero, false).localPosition = Vector3.zero;
+		Slide(m.homePanel.gameObject, Vector3.zero, new Vector3(-2000, 0, 0), false);
 		m.home = Obj("Home", m.homePanel.gameObject);
-		m.play = Slide(Button("Play", m.home, m, "OnPlay", 0, 100), new Vector3(0, -1000, 0), true);
-		m.settings = Slide(Button("Settings", m.home, m, "OnSetting", 0, 0), new Vector3(0, -1000, 0), true);
-		m.upgrades = Slide(Button("Upgrades", m.home, m, "OnupGrade", 0, -100), new Vector3(0, -1000, 0), true);
+		m.play = Slide(Button("Play", m.home, m, "OnPlay"), new Vector3(0, -1000, 0), new Vector3(0, 100, 0), true);
+		m.settings = Slide(Button("Settings", m.home, m, "OnSetting"), new Vector3(0, -1000, 0), Vector3.zero, true);
+		m.upgrades = Slide(Button("Upgrades", m.home, m, "OnupGrade"), new Vector3(0, -1000, 0), new Vector3(0, -100, 0), true);
 		Button("Help", m.home, m, "OnHelp");
 		Button("Review", m.home, m, "OnReview");
 		Button("MoreGames", m.home, m, "OnMoreGames");
@@ -219,7 +218,7 @@ public static class Program
 		Button("SettingsBack", m.setting, m, "OnSettingBack");
 
 		m.levelPanel = Panel("LevelPanel", main);
-		Slide(m.levelPanel.gameObject, new Vector3(2000, 0, 0), false).localPosition = new Vector3(2000, 0, 0);
+		Slide(m.levelPanel.gameObject, new Vector3(2000, 0, 0), Vector3.zero, false).localPosition = new Vector3(2000, 0, 0);
 		m.levelScrollView = Add<UIScrollView>("LevelScrollView", m.levelPanel.gameObject);
 		m.levelScrollView.gameObject.AddComponent<SpringPanel>();
 		GameObject[] screens = Enumerable.Range(0, 3).Select(n => Obj("LevelScreen" + (n + 1), m.levelScrollView.gameObject, 1000 * n)).ToArray();
