@@ -28,7 +28,7 @@ public class CombineChildren : MonoBehaviour {
 		for (int i=0;i<filters.Length;i++)
 		{
 			MeshFilter filter = filters[i];
-			Renderer curRenderer = filters[i].renderer;
+			Renderer curRenderer = filters[i].GetComponent<Renderer>();
 			MeshCombineUtility.MeshInstance instance = new MeshCombineUtility.MeshInstance();
 			instance.mesh = filter.sharedMesh;
 			// Disabled renderers and filters without a mesh are skipped and keep rendering as they

@@ -12,7 +12,7 @@ public class TyreRotator : MonoBehaviour {
 	void Update () {
 
 		// Turns by speed every frame without deltaTime, so the spin rate follows the frame rate.
-		transform.Rotate (transform.forward * speed);
+		transform.Rotate (Vector3.forward * speed);
 		
 	}
 }

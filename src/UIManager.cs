@@ -465,6 +465,7 @@ public class UIManager : MonoBehaviour
 		// The scale is kept very small rather than 0, likely so scaled waits like
 		// FalseBooleanValue can still finish.
 		Time.timeScale = 0.000001f;
+		flag = false;
 		pausePanel.gameObject.SetActive(true);
 		inGamePlayPanel.gameObject.SetActive(false);
 	}
@@ -582,23 +583,22 @@ public class UIManager : MonoBehaviour
 			// Star thresholds sit at minScore, minScore + 500 and minScore + 1000, all strict.
 			// Example: minScore 2000 with score 3000 gives two stars, because 3000 is not above
 			// 3000.
-			if (counter > minScore[currentLevel - 1])
+			if (stars < 1 && counter > minScore[currentLevel - 1])
 			{
-				// These checks run every frame once the threshold is passed, so the tween and star
-				// sound start again on each step after that.
+				// Each star's tween and sound start once, on the step that passes its threshold.
 				LevelComplete.instance.stars [0].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [0].transform.GetChild (0).GetComponent<TweenScale> ().Play ();
 				SoundManger.instance.StarSound ();
 				stars = 1;
 			}
-			if (counter > minScore[currentLevel - 1] + 500)
+			if (stars < 2 && counter > minScore[currentLevel - 1] + 500)
 			{
 				LevelComplete.instance.stars [1].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [1].transform.GetChild (0).GetComponent<TweenScale> ().Play ();
 				SoundManger.instance.StarSound ();
 				stars = 2;
 			}
-			if (counter > minScore[currentLevel - 1] + 1000)
+			if (stars < 3 && counter > minScore[currentLevel - 1] + 1000)
 			{
 				LevelComplete.instance.stars [2].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [2].transform.GetChild (0).GetComponent<TweenScale> ().Play ();

@@ -26,6 +26,8 @@ public class LevelTests : GameTest
 		Assert.Equal((true, true), (Time.timeScale < 0.001f, UI.pausePanel.gameObject.activeSelf));
 		Run("wait 1.1", "key Escape");
 		Assert.Equal((1f, false), (Time.timeScale, UI.pausePanel.gameObject.activeSelf));
+		Run("key Escape", "wait 1.1", "click Continue", "key Escape");
+		Assert.Equal((true, true), (Time.timeScale < 0.001f, UI.pausePanel.gameObject.activeSelf));
 	}
 
 	static bool[] Stars => LevelComplete.instance.stars.Select(s => s.transform.GetChild(0).gameObject.activeSelf).ToArray();

@@ -101,6 +101,7 @@ public class SceneTests : GameTest
 	public void TheSwarmTurnsSpeedDegreesASecondAndTheTyreSpeedAFrame()
 	{
 		Transform swarm = GameObject.Find("Swarm").transform, tyre = GameObject.Find("Bike").transform.GetChild(0);
+		tyre.parent.localRotation = Quaternion.Euler(0, 90, 0);
 		Quaternion swarmBefore = swarm.localRotation, tyreBefore = tyre.localRotation;
 		Run("wait 1");
 		AssertTurned(swarmBefore * Quaternion.Euler(0, swarm.GetComponent<SwarmCenter>().speed, 0), swarm.localRotation);

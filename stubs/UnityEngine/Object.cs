@@ -153,7 +153,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag => gameObject.tag;
-		public Renderer renderer => GetComponent<Renderer>();
 		public bool CompareTag(string tag) => gameObject.tag == tag;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
