@@ -108,7 +108,7 @@ public class UIManager : MonoBehaviour
 
 	private string data;
 
-	private bool flag;
+	private bool canResumeOnBack;
 
 	public static bool isLeftOrRight;
 
@@ -179,7 +179,7 @@ public class UIManager : MonoBehaviour
 			if (inGamePlayPanel.gameObject.activeSelf)
 			{
 				OnPause();
-				StartCoroutine("FalseBooleanValue");
+				StartCoroutine("EnableResumeOnBack");
 			}
 			
 			if (levelPanel.alpha == 1)
@@ -192,12 +192,12 @@ public class UIManager : MonoBehaviour
 				OnHelpback();
 			}
 			
-			// flag is set only by FalseBooleanValue one frame or more after pausing. Without it
-			// the same Back press that paused would reach this check and resume at once.
-			if (pausePanel.gameObject.activeSelf && flag)
+			// canResumeOnBack is set only by EnableResumeOnBack one frame or more after pausing.
+			// Without it the same Back press that paused would reach this check and resume at once.
+			if (pausePanel.gameObject.activeSelf && canResumeOnBack)
 			{
 				OnContinue();
-				flag = false;
+				canResumeOnBack = false;
 			}
 			if (setting.gameObject.activeSelf)
 			{
@@ -247,11 +247,11 @@ public class UIManager : MonoBehaviour
 		bikeSelectionPanel.gameObject.SetActive(true);
 	}
 	
-	IEnumerator FalseBooleanValue()
+	IEnumerator EnableResumeOnBack()
 	{
-		// Time.timeScale is near zero here, so this wait lasts about real seconds times 0.000001.
+		// Time.timeScale is near zero here, so this scaled wait lasts about one real second.
 		yield return new WaitForSeconds(0.000001f);
-		flag = true;
+		canResumeOnBack = true;
 	}
 	
 	public void OnLevelSelect()
@@ -462,10 +462,10 @@ public class UIManager : MonoBehaviour
 	public void OnPause()
 	{
 		AdsManager.Show_Admob_Unity();
-		// The scale is kept very small rather than 0, likely so scaled waits like
-		// FalseBooleanValue can still finish.
+		// The scale is kept very small rather than 0, so scaled waits like EnableResumeOnBack
+		// still finish.
 		Time.timeScale = 0.000001f;
-		flag = false;
+		canResumeOnBack = false;
 		pausePanel.gameObject.SetActive(true);
 		inGamePlayPanel.gameObject.SetActive(false);
 	}
