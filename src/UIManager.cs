@@ -147,10 +147,10 @@ public class UIManager : MonoBehaviour
 		GameObject.Find("Canvas").gameObject.SetActive(true);
 		if (Application.internetReachability != NetworkReachability.NotReachable && Application.platform != RuntimePlatform.OSXEditor)
 		{
-			launchcaunt++;
-			if (launchcaunt == 2)
+			launchCount++;
+			if (launchCount == 2)
 			{
-				launchcaunt = 0;
+				launchCount = 0;
 			}
 		}
 		homePanelPosition = homePanel.GetComponent<TweenPosition> ();
@@ -533,13 +533,13 @@ public class UIManager : MonoBehaviour
 	
 	public void OnGameComplete()
 	{
-		count++;
+		gameCompleteCount++;
 		if (Application.internetReachability != NetworkReachability.NotReachable && Application.platform != RuntimePlatform.OSXEditor && !LevelCompleteCheck)
 		{
 			LevelCompleteCheck = true;
-			if (count == 5)
+			if (gameCompleteCount == 5)
 			{
-				count = 0;
+				gameCompleteCount = 0;
 			}
 		}
 		isGameStart = false;
@@ -684,7 +684,7 @@ public class UIManager : MonoBehaviour
 		// finishes.
 		isLeftOrRight = true;
 	}
-	static int launchcaunt = 0;
+	static int launchCount = 0;
 	
 	void OnEnable()
 	{
@@ -693,6 +693,6 @@ public class UIManager : MonoBehaviour
 	void OnDisable()
 	{
 	}
-	private int count;
+	private int gameCompleteCount;
 	private bool LevelCompleteCheck;
 }
