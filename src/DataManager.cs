@@ -73,8 +73,8 @@ public class DataManager
 	{
 		// Throws ArgumentOutOfRangeException for names shorter than five characters. A non-numeric
 		// rest makes the later int.Parse throw FormatException.
-		string incompleteLevelName = currentLevelName.Substring(5);
-		currentLevelName = "Lvl" + incompleteLevelName;
+		string levelNumberText = currentLevelName.Substring(5);
+		currentLevelName = "Lvl" + levelNumberText;
 		string jsonEncodedString = PlayerPrefs.GetString(currentLevelName);
 		ds = JsonMapper.ToObject<DataStore>(jsonEncodedString);
 
@@ -225,9 +225,9 @@ public class DataManager
 		{
 			// For a completed level, the record changes only when more stars are won. Equal or
 			// fewer stars leave it unchanged.
-			ds = new DataStore (int.Parse(incompleteLevelName), false, true, starsCollected);
+			ds = new DataStore (int.Parse(levelNumberText), false, true, starsCollected);
 			data = JsonMapper.ToJson(ds);
-			PlayerPrefs.SetString("Lvl" + int.Parse(incompleteLevelName), data);
+			PlayerPrefs.SetString("Lvl" + int.Parse(levelNumberText), data);
 
 
 		}
