@@ -282,7 +282,7 @@ public class UIManager : MonoBehaviour
 	IEnumerator LoadLevel()
 	{
 		levelDisplay.text = "Level " + currentLevel;
-		AsyncOperation async = Application.LoadLevelAsync(currentLevelName);
+		Application.LoadLevelAsync(currentLevelName);
 		// The bar moves at random speed and does not follow the async load progress. The exact
 		// comparison to 1 depends on the slider clamping its value at 1.
 		while (loadingSlider.value != 1)
